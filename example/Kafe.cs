@@ -155,9 +155,10 @@ public static class Kafe
     static void Durum()
     {
         Transform kamera = GameObject.Find("Camera").transform;
-        ItemAl itemAl = GameObject.Find("Capsule").GetComponent<ItemAl>();
+        GameObject oyuncu = GameObject.Find("Capsule");
+        ItemAl itemAl = oyuncu.GetComponent<ItemAl>();
         string hedef = Physics.Raycast(kamera.position, kamera.forward, out RaycastHit hit, 10) ? hit.collider.gameObject.name + " " + hit.distance.ToString("0.00") + " m" : "-";
-        Console.WriteLine("konum " + GameObject.Find("Capsule").transform.position + " bakış " + kamera.forward + " hedef " + hedef + " elde " + (itemAl.isHoldingItem ? itemAl.tutulanItem.name : "-"));
+        Console.WriteLine("konum " + oyuncu.transform.position + " bakış " + kamera.forward + " hedef " + hedef + " elde " + (itemAl.isHoldingItem ? itemAl.tutulanItem.name : "-"));
     }
 
     static Transform Yer(string ad, float x, float y, float z, Transform ust = null)

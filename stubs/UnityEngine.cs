@@ -159,10 +159,11 @@ public class Collider : Component
     // How far along the ray the box begins, or infinity where the ray misses it.
     internal float Entry(Vector3 origin, Vector3 direction)
     {
+        Vector3 centre = transform.position;
         float near = 0, far = float.PositiveInfinity;
         for (int i = 0; i < 3; i++)
         {
-            float low = transform.position[i] - size[i] / 2 - origin[i], high = low + size[i];
+            float low = centre[i] - size[i] / 2 - origin[i], high = low + size[i];
             if (direction[i] == 0)
             {
                 if (low > 0 || high < 0)
@@ -209,9 +210,10 @@ public static class Physics
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, LayerMask layerMask)
     {
         hitInfo = new RaycastHit { distance = maxDistance };
+        Vector3 unit = direction.normalized;
         foreach (Collider collider in Engine.Colliders().Where(c => (layerMask.value & 1 << c.gameObject.layer) != 0 && !c.Holds(origin)))
         {
-            float distance = collider.Entry(origin, direction.normalized);
+            float distance = collider.Entry(origin, unit);
             if (distance <= hitInfo.distance)
             {
                 hitInfo = new RaycastHit { collider = collider, distance = distance };

@@ -16,7 +16,7 @@ public class BardakSpawnla : MonoBehaviour
     {
         BardakPrefab = GameObject.Find("BosBardak");
     }
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetMouseButtonDown(0))
         {

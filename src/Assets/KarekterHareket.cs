@@ -80,9 +80,9 @@ public class KarekterHareket : MonoBehaviour
         transform.Rotate(Vector3.up * mouseX);
     }
 
-    void CharacterMovement(float moveX, float moveY)
+    void CharacterMovement(float moveY, float moveX)
     {
-        Vector3 vector = transform.forward * moveX + transform.right * moveY;
+        Vector3 vector = transform.forward * moveY + transform.right * moveX;
 
         vector = vector.normalized * speed;
 
